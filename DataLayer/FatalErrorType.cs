@@ -1,0 +1,10 @@
+namespace Edison.Model
+{
+    /// <summary>
+    /// The kind of a fatal error reported through IFatalErrorReporter.
+    /// </summary>
+    public enum FatalErrorType
+    {
+        Error
+    }
+}

@@ -1,0 +1,6 @@
+namespace Edison.Repositories.Potens
+{
+    public interface IFileIO
+    {
+    }
+}
