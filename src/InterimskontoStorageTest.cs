@@ -152,23 +152,34 @@ namespace DataLayerTest
                 }
             };
 
-            // When
-            _target = new InterimskontoStorage(realIniFile, EdisonDatabasePathFake, FiscalYearRepositoryFake, FatalErrorReporterFake);
-            // This method name lacks the trailing "o" that the read method has. Keep the call as
-            // it stands.
-            _target.SaveAllNonStandardInterimskont(companyContainer, _testdata_Company);
-
-            // Then
-            Assert.AreEqual("1010", realIniFile.ReadString(iniFile, "IKONTON", "Fbet_int"));
-            Assert.AreEqual("2020", realIniFile.ReadString(iniFile, "IKONTON", "Fbet_kost"));
-            Assert.AreEqual("3030", realIniFile.ReadString(iniFile, "IKONTON", "Uppl_int"));
-            Assert.AreEqual("4040", realIniFile.ReadString(iniFile, "IKONTON", "Uppl_kost"));
-
-            // Cleanup runs only once every assert has passed. A failing assert leaves the
-            // directory in place for the next run.
-            if (Directory.Exists(iniPath))
+            try
             {
-                Directory.Delete(iniPath,true);
+                // When
+                _target = new InterimskontoStorage(realIniFile, EdisonDatabasePathFake, FiscalYearRepositoryFake, FatalErrorReporterFake);
+                // This method name lacks the trailing "o" that the read method has. Keep the call as
+                // it stands.
+                _target.SaveAllNonStandardInterimskont(companyContainer, _testdata_Company);
+
+                // Then
+                Assert.AreEqual("1010", realIniFile.ReadString(iniFile, "IKONTON", "Fbet_int"));
+                Assert.AreEqual("2020", realIniFile.ReadString(iniFile, "IKONTON", "Fbet_kost"));
+                Assert.AreEqual("3030", realIniFile.ReadString(iniFile, "IKONTON", "Uppl_int"));
+                Assert.AreEqual("4040", realIniFile.ReadString(iniFile, "IKONTON", "Uppl_kost"));
+            }
+            finally
+            {
+                // Cleanup runs also when an assert fails, and removes the ini file, the year
+                // directory and the company directory.
+                File.Delete(iniFile);
+                if (Directory.Exists(iniPath))
+                {
+                    Directory.Delete(iniPath,true);
+                }
+
+                if (Directory.Exists(edisonPath + "\\" + Testdata_CompanyId))
+                {
+                    Directory.Delete(edisonPath + "\\" + Testdata_CompanyId, true);
+                }
             }
         }
 

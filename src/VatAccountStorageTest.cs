@@ -170,21 +170,32 @@ namespace DataLayerTest
 
             var target = new DataLayer.VatAccountStorage(iniFiles, EdisonDatabasePathFake, FiscalYearRepositoryFake, FatalErrorReporterFake);
 
-            // Act
-            target.SaveAllNonStandardVatAccounts(companyInformation, _testdata_Company);
-
-            //  Assert
-            Assert.AreEqual("1010", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Skuld"));
-            Assert.AreEqual("2020", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Fordran"));
-            Assert.AreEqual("3030", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "IngMoms"));
-            Assert.AreEqual("4040", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms1"));
-            Assert.AreEqual("5050", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms2"));
-            Assert.AreEqual("6060", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms3"));
-
-            // Finally delete mock folder
-            if (System.IO.Directory.Exists(fakeYearDirectoryPath))
+            try
             {
-                System.IO.Directory.Delete(fakeYearDirectoryPath, true);
+                // Act
+                target.SaveAllNonStandardVatAccounts(companyInformation, _testdata_Company);
+
+                //  Assert
+                Assert.AreEqual("1010", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Skuld"));
+                Assert.AreEqual("2020", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Fordran"));
+                Assert.AreEqual("3030", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "IngMoms"));
+                Assert.AreEqual("4040", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms1"));
+                Assert.AreEqual("5050", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms2"));
+                Assert.AreEqual("6060", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms3"));
+            }
+            finally
+            {
+                // Finally delete the ini file and the mock folders, also when an assertion fails
+                System.IO.File.Delete(fakeCompanyIniFilePath);
+                if (System.IO.Directory.Exists(fakeYearDirectoryPath))
+                {
+                    System.IO.Directory.Delete(fakeYearDirectoryPath, true);
+                }
+
+                if (System.IO.Directory.Exists(fakeCompanyDirectoryPath))
+                {
+                    System.IO.Directory.Delete(fakeCompanyDirectoryPath, true);
+                }
             }
         }
 
