@@ -176,9 +176,10 @@ namespace DataLayerTest
                     Directory.Delete(iniPath,true);
                 }
 
-                if (Directory.Exists(edisonPath + "\\" + Testdata_CompanyId))
+                var companyPath = edisonPath + "\\" + Testdata_CompanyId;
+                if (Directory.Exists(companyPath))
                 {
-                    Directory.Delete(edisonPath + "\\" + Testdata_CompanyId, true);
+                    Directory.Delete(companyPath, true);
                 }
             }
         }
