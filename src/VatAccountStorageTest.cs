@@ -132,19 +132,19 @@ namespace DataLayerTest
             // The company and year folders are built under the desktop because the fake database
             // path returns this location; the storage is expected to resolve the ini file as
             // Path\CompanyId\Year\FORETAG.INI, which is what fakeCompanyIniFilePath mirrors.
-            var edisonWorkingDakeExeLocation = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+            var fakeDatabasePath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 
-            var fakeCompanyDirectoryPath = edisonWorkingDakeExeLocation + "\\" + Testdata_CompanyId;
+            var fakeCompanyDirectoryPath = fakeDatabasePath + "\\" + Testdata_CompanyId;
             var fakeYearDirectoryPath = fakeCompanyDirectoryPath + "\\" + fakeWorkingYear;
             var fakeCompanyIniFilePath = fakeYearDirectoryPath + "\\FORETAG.INI";
 
-            // Get Ini files
-            var iniFiles = new IniFile();
+            // A real ini file
+            var iniFile = new IniFile();
 
             // The year directory name comes from the first active year, so the saved file lands in
             // the "1201" folder only while this stub and the path built above agree.
             A.CallTo(() => FiscalYearRepositoryFake.GetFirstActiveYearDirectory(_testdata_Company)).Returns(fakeWorkingYear);
-            A.CallTo(() => EdisonDatabasePathFake.Path).Returns(edisonWorkingDakeExeLocation);
+            A.CallTo(() => EdisonDatabasePathFake.Path).Returns(fakeDatabasePath);
             
             // The year folder must exist before saving, because the test expects the write to
             // succeed and then reads the values back from that folder.
@@ -168,7 +168,7 @@ namespace DataLayerTest
                 }
             };
 
-            var target = new DataLayer.VatAccountStorage(iniFiles, EdisonDatabasePathFake, FiscalYearRepositoryFake, FatalErrorReporterFake);
+            var target = new DataLayer.VatAccountStorage(iniFile, EdisonDatabasePathFake, FiscalYearRepositoryFake, FatalErrorReporterFake);
 
             try
             {
@@ -176,12 +176,12 @@ namespace DataLayerTest
                 target.SaveAllNonStandardVatAccounts(companyInformation, _testdata_Company);
 
                 //  Assert
-                Assert.AreEqual("1010", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Skuld"));
-                Assert.AreEqual("2020", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Fordran"));
-                Assert.AreEqual("3030", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "IngMoms"));
-                Assert.AreEqual("4040", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms1"));
-                Assert.AreEqual("5050", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms2"));
-                Assert.AreEqual("6060", iniFiles.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms3"));
+                Assert.AreEqual("1010", iniFile.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Skuld"));
+                Assert.AreEqual("2020", iniFile.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "Fordran"));
+                Assert.AreEqual("3030", iniFile.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "IngMoms"));
+                Assert.AreEqual("4040", iniFile.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms1"));
+                Assert.AreEqual("5050", iniFile.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms2"));
+                Assert.AreEqual("6060", iniFile.ReadString(fakeCompanyIniFilePath, "MOMSKONTON", "UtgMoms3"));
             }
             finally
             {
