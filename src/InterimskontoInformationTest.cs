@@ -46,7 +46,7 @@ namespace DataLayerTest
 
             // Only the sign is checked, since CompareTo promises a positive value here but not a
             // particular size.
-            if (first.CompareTo(second) <= 0)
+            if (first.CompareTo(second) <= IS_SAME)
             {
                 Assert.Fail();
             }
@@ -68,7 +68,7 @@ namespace DataLayerTest
             first.Uppl_kost = second.Uppl_kost = "2020";
 
             // Any negative value passes; zero or positive fails.
-            if (first.CompareTo(second) >= 0)
+            if (first.CompareTo(second) >= IS_SAME)
             {
                 Assert.Fail();
             }
