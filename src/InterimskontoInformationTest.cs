@@ -107,9 +107,8 @@ namespace DataLayerTest
         [TestMethod]
         public void WhenTwoObjectsContainTheSameInformationComparedWithEqualsToItWillReturnTrue()
         {
-            InterimskontoInformation first, second;
-            first = new InterimskontoInformation();
-            second = new InterimskontoInformation();
+            InterimskontoInformation first = new InterimskontoInformation();
+            InterimskontoInformation second = new InterimskontoInformation();
 
             first.Fbet_int = second.Fbet_int = "1010";
             first.Fbet_kost = second.Fbet_kost = "1010";
@@ -122,9 +121,8 @@ namespace DataLayerTest
         [TestMethod]
         public void WhenTwoObjectsContainDifferentInformationComparedWithEqualsToItWillReturnFalse()
         {
-            InterimskontoInformation first, second;
-            first = new InterimskontoInformation();
-            second = new InterimskontoInformation();
+            InterimskontoInformation first = new InterimskontoInformation();
+            InterimskontoInformation second = new InterimskontoInformation();
 
             first.Fbet_int = "1010";
             first.Fbet_kost = "1010";
@@ -144,7 +142,7 @@ namespace DataLayerTest
         [TestMethod]
         public void WhenSameObjectIsComparedUsingEqualsItWillReturnTrue()
         {
-            InterimskontoInformation a = new InterimskontoInformation()
+            InterimskontoInformation interimskontoInformation = new InterimskontoInformation()
             {
                 Fbet_int = "1010",
                 Fbet_kost = "1010",
@@ -154,7 +152,7 @@ namespace DataLayerTest
 
             // An object must equal itself; this covers a reference shortcut as well as
             // field-by-field comparison.
-            Assert.IsTrue(a.Equals(a));
+            Assert.IsTrue(interimskontoInformation.Equals(interimskontoInformation));
         }
     }
 }
