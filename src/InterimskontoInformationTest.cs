@@ -38,11 +38,9 @@ namespace DataLayerTest
             second.Fbet_int = "1010";
 
             first.Fbet_kost = second.Fbet_kost = "2020";
-            // The crossed targets still leave both objects with "2020" in Uppl_int and Uppl_kost,
-            // so Fbet_int ("2010" against "1010") is the only field that differs and decides the
-            // order.
-            first.Uppl_int = second.Uppl_kost = "2020";
-            first.Uppl_kost = second.Uppl_int = "2020";
+            // Fbet_int ("2010" against "1010") is the only field that differs and decides the order.
+            first.Uppl_int = second.Uppl_int = "2020";
+            first.Uppl_kost = second.Uppl_kost = "2020";
 
             // Only the sign is checked, since CompareTo promises a positive value here but not a
             // particular size.
