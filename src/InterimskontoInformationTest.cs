@@ -97,9 +97,9 @@ namespace DataLayerTest
                 Uppl_kost = "1010"
             };
 
-            // The cast picks the Equals overload that takes an InterimskontoInformation, not the
-            // one that takes object.
-            Assert.IsFalse(notNull.Equals((InterimskontoInformation)null));
+            // A null argument takes the Equals overload that takes an InterimskontoInformation, not
+            // the one that takes object.
+            Assert.IsFalse(notNull.Equals(null));
         }
 
         [TestMethod]

@@ -105,9 +105,9 @@ namespace DataLayerTest
                 UtgMoms2 = "1010",
                 UtgMoms3 = "1010"
             };
-            // The cast picks the typed Equals overload rather than Equals(object), so the strongly
-            // typed path is what must handle null without throwing.
-            Assert.IsFalse(account.Equals((DataLayer.VatAccountInformation)null));
+            // A null argument takes the typed Equals overload rather than Equals(object), so the
+            // strongly typed path is what must handle null without throwing.
+            Assert.IsFalse(account.Equals(null));
         }
 
         [TestMethod]
